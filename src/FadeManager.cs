@@ -12,6 +12,8 @@ public class FadeManager : MonoBehaviour {
 	void OnEnable(){
 		// Fades to 0.2 alpha over 0.1 seconds, ignoring timeScale.
 		GetComponent<Image> ().CrossFadeAlpha(0.2f,0.1f , true);
+		// The fade lets MainCollider.Update release the vehicles.
+		GameConstant.fade_bool = true;
 
 
 	}
