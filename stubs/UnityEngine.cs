@@ -161,11 +161,11 @@ namespace UnityEngine
 
 		// Calls a script's message or method by name, private ones too; one that returns IEnumerator
 		// runs as a coroutine. An exception is printed and the game goes on, as Unity logs it.
-		public static bool Send(MonoBehaviour script, string message, params object[] args)
+		public static void Send(MonoBehaviour script, string message, params object[] args)
 		{
 			var method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (method == null)
-				return false;
+				return;
 			try
 			{
 				if (method.Invoke(script, method.GetParameters().Length == 0 ? null : args) is IEnumerator routine)
@@ -175,7 +175,6 @@ namespace UnityEngine
 			{
 				Console.WriteLine("exception in " + script.GetType().Name + "." + message + ": " + e.InnerException.Message);
 			}
-			return true;
 		}
 
 		internal static void Run(MonoBehaviour owner, IEnumerator body)
@@ -302,7 +301,6 @@ namespace UnityEngine
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-		public override string ToString() => "(" + x + ", " + y + ", " + z + ")";
 	}
 
 	// Kept as Euler angles: the scripts only place and turn about one axis.
