@@ -8,8 +8,7 @@ public class AdsManager : MonoBehaviour {
 
 	public static AdsManager instance;
 
-	void Awake()
-	{
+	void Awake(){
 		// The main page makes a new copy on each visit; the copy removes itself.
 		if (instance != null && instance != this) {
 			Destroy (gameObject);

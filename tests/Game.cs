@@ -26,7 +26,7 @@ static class Game
 		return output.ToString();
 	}
 
-	// From the main menu through car and level selection into a level, with the given prefs first.
+	// From the main menu through car and level selection into a level, with that level stored as the newest done.
 	public static void Level(int level, int storedLevel = 0)
 	{
 		Start();

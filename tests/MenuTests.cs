@@ -22,7 +22,6 @@ public class MenuTests
 		Assert.Contains("application quit", links);
 		Assert.Contains("open URL https://play.google.com/store/apps/developer?id=Example+Studio", links);
 		Assert.Contains("open URL https://play.google.com/store/apps/details?id=" + Application.identifier, links);
-		// Later scenes take their volume from soundb.
 		Run("click MainpageScript.sound_buton 1");
 		Assert.Equal(0f, AudioListener.volume);
 		Assert.False(MainpageScript.soundb);
