@@ -32,8 +32,8 @@ public class UiManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The timer keeps falling while the failed panel is up, so level_failed runs again every
-        // frame after the time runs out.
+        // level_failed runs once when the time runs out, so the failed panel's cancel buttons keep
+        // their changes.
         time -= Time.deltaTime;
         // The time is cast to an int before dividing: 125.7 s gives 2 and 5, shown as "02:05".
         int minutes = (int)time / 60;
@@ -43,7 +43,7 @@ public class UiManager : MonoBehaviour
 
                 timetext.text = string.Format("{0:00}:{1:00}", minutes, seconds);
         }
-        else
+        else if (!panels[2].activeSelf)
         {
             level_failed();
         }

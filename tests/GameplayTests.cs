@@ -145,6 +145,10 @@ public class GameplayTests
 		Assert.True(On("video_offer") && !On("failed") && !On("no_video"));
 		Run("click UiManager.videoCancel");
 		Assert.True(On("failed") && !On("video_offer"));
+		// Out of time, the cancel holds.
+		Level(3, 2);
+		Run("click UiManager.ok_button", "wait 120.1", "click UiManager.videoCancel", "wait 0.1");
+		Assert.True(On("failed") && !On("video_offer"));
 		// A cargo that hits the terrain fails the level a second later.
 		Level(5, 4);
 		Run("click UiManager.ok_button", "enter park_tag", "wait 0.2", "collide terain_tag", "wait 0.9");
