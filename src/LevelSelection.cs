@@ -27,7 +27,6 @@ public class LevelSelection : MonoBehaviour {
 
 	private void levellockingUnlockingSystem()
 	{
-		int unlockValue = PlayerPrefs.GetInt (levelLockPrefs);
 		// Opens buttons 0 through the stored level inclusive, so a stored 0 still opens the first
 		// one. The loop is bounded by both arrays.
 		for(int a = 0; a <=  PlayerPrefs.GetInt("level") && a < butons.Length && a < locks.Length;a++)
